@@ -1,0 +1,6 @@
+namespace UsbNfcBasicDeviceProgramming
+{
+    public class PPSSetting
+    {
+    }
+}
