@@ -85,7 +85,7 @@ namespace UsbNfcBasicDeviceProgramming
             apduCommand.data[1] = Constant.ZERO;
             apduCommand.data[2] = Constant.ZERO;
             apduCommand.data[3] = 0x28;
-            apduCommand.data[4] = (byte)(Constant.ONE);
+            apduCommand.data[4] = Constant.ONE;
             apduCommand.data[5] = duration;
             sendCardControl();
         }
@@ -101,7 +101,7 @@ namespace UsbNfcBasicDeviceProgramming
             apduCommand.data[1] = Constant.ZERO;
             apduCommand.data[2] = Constant.ZERO;
             apduCommand.data[3] = 0x28;
-            apduCommand.data[4] = (byte)(Constant.ZERO);
+            apduCommand.data[4] = Constant.ZERO;
             sendCardControl();
             return apduCommand.response[5];
         }
@@ -121,7 +121,7 @@ namespace UsbNfcBasicDeviceProgramming
             apduCommand.data[1] = Constant.ZERO;
             apduCommand.data[2] = Constant.ZERO;
             apduCommand.data[3] = 0x21;
-            apduCommand.data[4] = (byte)Constant.ZERO;
+            apduCommand.data[4] = Constant.ZERO;
             sendCardControl();
             return new LedBuzzerBehaviorPicc(apduCommand.response[5]);
         }
@@ -441,8 +441,8 @@ namespace UsbNfcBasicDeviceProgramming
             apduCommand.data[2] = Constant.ZERO;
             apduCommand.data[3] = 0x90;
             apduCommand.data[4] = Constant.TWO;
-            apduCommand.data[5] = (byte)(format);
-            apduCommand.data[6] = (byte)(order);
+            apduCommand.data[5] = (byte)format;
+            apduCommand.data[6] = (byte)order;
             sendCardControl();
             return apduCommand.response;
         }
@@ -721,7 +721,7 @@ namespace UsbNfcBasicDeviceProgramming
 
             for (int i = 0; i < command2Send.Length; i++)
             {
-                apduCommand.data[i] = (command2Send[i]);
+                apduCommand.data[i] = command2Send[i];
             }
             sendCardControl();
             return apduCommand.response;
