@@ -334,7 +334,7 @@ namespace UsbNfcBasicDeviceProgramming
             apduCommand.data[1] = Constant.ZERO;
             apduCommand.data[2] = Constant.ZERO;
             apduCommand.data[3] = 0x24;
-            apduCommand.data[4] = 2;
+            apduCommand.data[4] = Constant.TWO;
             apduCommand.data[5] = pps_setting;
             apduCommand.data[6] = pps_setting;
             sendCardControl();
