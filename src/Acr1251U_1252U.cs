@@ -8,7 +8,7 @@ namespace UsbNfcBasicDeviceProgramming
     public class Acr1251U_1252U : PcscReader
     {
         private bool _IsDeviceConnected;
-        private PPS_SETTING _CurrentPSSSetting;
+        private PPS_SETTING _CurrentPPSSetting;
         private PPSSetting _PPSSetting = new PPSSetting();
         private bool _Is1252;
         public Acr1251U_1252U()
@@ -372,12 +372,12 @@ namespace UsbNfcBasicDeviceProgramming
         }
         public void setCurerntPPSSetting(PPS_SETTING ppsSetting)
         {
-            _CurrentPSSSetting = ppsSetting;
+            _CurrentPPSSetting = ppsSetting;
 
         }
         public PPS_SETTING getCurrentPPSSetting()
         {
-            return _CurrentPSSSetting;
+            return _CurrentPPSSetting;
         }
         public bool isDeviceConnected()
         {
